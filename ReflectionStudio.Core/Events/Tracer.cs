@@ -1,0 +1,12 @@
+using System;
+
+namespace ReflectionStudio.Core.Events
+{
+    public static class Tracer
+    {
+        public static void Error(string message, Exception ex)
+        {
+            Console.Error.WriteLine(ex.Message + Environment.NewLine + message);
+        }
+    }
+}
