@@ -113,7 +113,7 @@ namespace WPFExcelReport
             exAgent.Company = strCompany;
             exAgent.strExcelFile = strExcelFile;
 
-            string timeStr = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString();
+            string timeStr = DateTime.Now.ToString("yyyyMMdd");
             fileName = "Warehouse\\订单单价" + timeStr + ".xls";
 
             sheetName = DateTime.Now.ToShortTimeString().Replace(":", "");
