@@ -28,9 +28,7 @@ namespace WPFExcelReport
         {
 
             DataSet setResult = new DataSet();
-            DataSet dsXXX = new DataSet();
             DataSet ds = new DataSet();
-            DataSet dsBMUT = new DataSet();
              DataTable dt = null;
 
             String ORDERNO = dwABPOS["ORDERNO"].ToString().Trim().Replace("'", "''");
