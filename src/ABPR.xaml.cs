@@ -111,7 +111,7 @@ namespace WPFExcelReport
 
                 this.dwUI["FDATE"] = _FROM_INSPECTION_DATE;
                 this.dwUI["EDATE"] = _END_INSPECTION_DATE;
-                this.dwUI["ORDERNO"] = this.ORDERNO.Text.ToString().Trim();                
+                this.dwUI["ORDERNO"] = this.ORDERNO.Text.Trim();                
 
                 using (new LongOperation(this, "读取符合条件的记录"))
                 {
@@ -146,8 +146,6 @@ namespace WPFExcelReport
             DataRowView row = null;
             try
             {
-                ItemsControl lv = sender as ItemsControl;
-                ICollectionView dv = System.Windows.Data.CollectionViewSource.GetDefaultView(lv.ItemsSource);
                 if (e.AddedItems.Count > 0)
                 {
                     row = e.AddedItems[0] as DataRowView;
@@ -176,8 +174,6 @@ namespace WPFExcelReport
 
         public void GenerateReport(string PrintType)
         {
-            System.Diagnostics.Process[] Processes = System.Diagnostics.Process.GetProcessesByName("EXCEL");
-
             using (new ReflectionStudio.Core.Helpers.LongOperation(this, "读取符合条件的记录"))
             {
                 m_DataX = new ABPRData(dicParamater);
@@ -219,7 +215,7 @@ namespace WPFExcelReport
             {
                 endinspectiondate="";
 
-                endinspectiondate = m_Data.GetDate(sender); ;
+                endinspectiondate = m_Data.GetDate(sender);
             }
             catch (Exception ex)
             {
